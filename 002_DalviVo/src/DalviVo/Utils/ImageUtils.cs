@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace DalviVo.Utils
+{
+    public class ImageUtils
+    {
+        public static List<Rectangle> zoomImage(PictureBox ptb, List<Rectangle> cloneListRectangle, int oldZoom, int zoomLevel, bool isFirst)
+        {
+            ptb.Invalidate();
+            ptb.Refresh();
+            if (oldZoom == zoomLevel)
+            {
+                return cloneListRectangle;
+            }
+            var newWitdh = isFirst ? Convert.ToInt32((ptb.Width / oldZoom) * zoomLevel) : ptb.Width;
+            var newHeight = isFirst ? Convert.ToInt32((ptb.Height / oldZoom) * zoomLevel) : ptb.Height;
+            var newBitmap = new Bitmap(ptb.Image, newWitdh, newHeight);
+            ptb.Image = newBitmap;
+            foreach (var item in cloneListRectangle.ToArray())
+            {
+                var newRecTangle = new Rectangle((item.X / oldZoom) * zoomLevel,
+                    (item.Y / oldZoom) * zoomLevel,
+                    (item.Width / oldZoom) * zoomLevel,
+                    (item.Height / oldZoom) * zoomLevel);
+                cloneListRectangle.Remove(item);
+                cloneListRectangle.Add(newRecTangle);
+            }
+            return cloneListRectangle;
+        }
+
+        public static string ConvertImageToBase64(Image file)
+        {
+            using (MemoryStream ms = new MemoryStream())
+            {
+                try
+                {
+                    file.Save(ms, file.RawFormat);
+                }
+                catch (Exception)
+                {
+                    file.Save(ms, ImageFormat.Jpeg);
+                }
+
+                return Convert.ToBase64String(ms.ToArray());
+            }
+        }
+
+        public static Image Base64ToImage(string base64String)
+        {
+            // Convert Base 64 string to byte[]
+            if (base64String != null && base64String != "")
+            {
+                byte[] imageBytes = Convert.FromBase64String(base64String);
+                using (MemoryStream ms = new MemoryStream(imageBytes, 0, imageBytes.Length))
+                {
+
+                    // Convert byte[] to Image
+                    Image image = Image.FromStream(ms, true);
+                    return image;
+                }
+            }
+            return null;
+        }
+    }
+}

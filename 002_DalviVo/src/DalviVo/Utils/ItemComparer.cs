@@ -1,0 +1,75 @@
+using System;
+using System.Collections;
+using System.Windows.Forms;
+
+namespace DalviVo.Utils
+{
+    public class ItemComparer : IComparer
+    {
+        public int Column { get; set; }
+        public SortOrder Order { get; set; }
+        public ItemComparer(int colIndex)
+        {
+            Column = colIndex;
+            Order = SortOrder.None;
+        }
+        public int Compare(object a, object b)
+        {
+            var returnVal = -1;
+            var itemA = a as ListViewItem;
+            var itemB = b as ListViewItem;
+
+            if (itemA == null && itemB == null)
+                returnVal = 0;
+            else if (itemA == null)
+                returnVal = -1;
+            else if (itemB == null)
+                returnVal = 1;
+            if (ReferenceEquals(itemA, itemB))
+                returnVal = 0;
+
+            DateTime date1;
+            if (!DateTime.TryParse(itemA.SubItems[Column].Text, out date1))
+            {
+                date1 = DateTime.MinValue;
+            }
+
+            DateTime date2;
+            if (!DateTime.TryParse(itemB.SubItems[Column].Text, out date2))
+            {
+                date2 = DateTime.MinValue;
+            }
+
+            returnVal = DateTime.Compare(date1, date2);
+
+            if (date1 == DateTime.MinValue || date2 == DateTime.MinValue)
+            {
+                decimal int1;
+                if (!decimal.TryParse(itemA.SubItems[Column].Text, out int1))
+                {
+                    int1 = decimal.MinValue;
+                }
+
+                decimal int2;
+                if (!decimal.TryParse(itemB.SubItems[Column].Text, out int2))
+                {
+                    int2 = decimal.MinValue;
+                }
+
+                returnVal = decimal.Compare(int1, int2);
+
+                if (int1 == decimal.MinValue || int2 == decimal.MinValue)
+                {
+                    returnVal = string.Compare(itemA.SubItems[Column].Text, itemB.SubItems[Column].Text);
+                }
+            }
+
+            if (Order == SortOrder.Descending)
+            {
+                returnVal *= -1;
+            }
+
+            return returnVal;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Net.NetworkInformation;
+
+namespace DalviVo.Utils
+{
+    public class Network
+    {
+
+    }
+}
