@@ -1357,6 +1357,7 @@ namespace DalviVo.Utils
                     }
                 }
             }
+            childExam.Questions.Add(question);
             return (examstring, examt);
         }
 

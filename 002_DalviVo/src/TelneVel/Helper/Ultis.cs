@@ -1,4 +1,3 @@
-using PdfViewer;
 using Rectangle = System.Drawing.Rectangle;
 using System;
 using System.Collections.Generic;
