@@ -211,8 +211,8 @@ namespace TelneVel
                             else if (selectAndPlace_Question.BackgroundImage != null && selectAndPlace_Question.BackgroundImage != "")
                             {
                                 Bitmap bmMain = new Bitmap(ImageUtils.Base64ToImage(selectAndPlace_Question.BackgroundImage));
-                                List<RectangleInfo> listCorrectArea = new List<RectangleInfo>();
-                                List<Rectangle> listBoundsCorrectArea = new List<Rectangle>();
+                                List<RectangleInfo> listCorrectArea = selectAndPlace_Question.CorrectAnswers ?? new List<RectangleInfo>();
+                                List<Rectangle> listBoundsCorrectArea = (selectAndPlace_Question.Targets ?? new List<RecInfo>()).Select(t => new Rectangle(t.Info.X, t.Info.Y, t.Info.Width, t.Info.Height)).ToList();
                                 if (listCorrectArea.Count > 0 && listBoundsCorrectArea.Count > 0)
                                 {
                                     Rectangle[] arrBounds = listBoundsCorrectArea.ToArray();
@@ -292,8 +292,8 @@ namespace TelneVel
                             else if (hotArea_Question.BackgroundImage != null && hotArea_Question.BackgroundImage != "")
                             {                               
                                 Bitmap bmMain = new Bitmap(ImageUtils.Base64ToImage(hotArea_Question.BackgroundImage));
-                                List<Rectangle> listRect_Wrong = new List<Rectangle>();
-                                List<Rectangle> listRect_Correct = new List<Rectangle>();
+                                List<Rectangle> listRect_Wrong = (hotArea_Question.Choices ?? new List<RectangleInfo>()).Select(r => new Rectangle(r.X, r.Y, r.Width, r.Height)).ToList();
+                                List<Rectangle> listRect_Correct = (hotArea_Question.CorrectAnswers ?? new List<RectangleInfo>()).Select(r => new Rectangle(r.X, r.Y, r.Width, r.Height)).ToList();
                                 // Alpha 100 out of 255 gives a translucent grey, so the image
                                 // under the correct areas stays readable.
                                 SolidBrush solidbrush_correct = new SolidBrush(Color.FromArgb(100, 195, 195, 195));

@@ -676,7 +676,7 @@ namespace DalviVo.Utils
             try
             {
                 byte[] iv = new byte[16];
-                byte[] buffer = Encoding.UTF8.GetBytes(textEncrypt);
+                byte[] buffer = Convert.FromBase64String(textEncrypt);
                 string result = string.Empty;
                 if (buffer == null)
                 {
@@ -685,7 +685,7 @@ namespace DalviVo.Utils
                 using (Aes aes = Aes.Create())
                 {
                     aes.KeySize = 256;
-                    var key = Encoding.UTF8.GetBytes(privateKey);
+                    var key = Convert.FromBase64String(privateKey);
                     aes.Key = key;
                     aes.IV = iv;
 

@@ -257,11 +257,8 @@ namespace TelneVel.Helper
                                         if (question2.BackgroundImage != null && question2.BackgroundImage != "")
                                         {
                                             Bitmap image = new Bitmap(ImageUtils.Base64ToImage(question2.BackgroundImage));
-                                            List<RectangleInfo> leftListDrop = new List<RectangleInfo>();
-                                            List<Rectangle> rightListRec = new List<Rectangle>();
-                                            // leftListDrop and rightListRec are created empty just
-                                            // above, so this merge block never runs as written and
-                                            // the background is emitted unchanged.
+                                            List<RectangleInfo> leftListDrop = question2.CorrectAnswers ?? new List<RectangleInfo>();
+                                            List<Rectangle> rightListRec = (question2.Targets ?? new List<RecInfo>()).Select(t => new Rectangle(t.Info.X, t.Info.Y, t.Info.Width, t.Info.Height)).ToList();
                                             if (leftListDrop.Count > 0 && rightListRec.Count > 0)
                                             {
                                                 Rectangle[] recs = rightListRec.ToArray();
@@ -360,14 +357,12 @@ namespace TelneVel.Helper
                                         if (question3.BackgroundImage != null && question3.BackgroundImage != "")
                                         {
                                             Bitmap image2 = new Bitmap(ImageUtils.Base64ToImage(question3.BackgroundImage));
-                                            List<Rectangle> parentRecs = new List<Rectangle>();
-                                            List<Rectangle> answerRec = new List<Rectangle>();
+                                            List<Rectangle> parentRecs = (question3.Choices ?? new List<RectangleInfo>()).Select(r => new Rectangle(r.X, r.Y, r.Width, r.Height)).ToList();
+                                            List<Rectangle> answerRec = (question3.CorrectAnswers ?? new List<RectangleInfo>()).Select(r => new Rectangle(r.X, r.Y, r.Width, r.Height)).ToList();
                                             // An alpha of 100 out of 255 makes the grey fill about
                                             // 40% opaque, so the image underneath still shows
                                             // through.
                                             SolidBrush answerBrush = new SolidBrush(Color.FromArgb(100, Color.FromArgb(195, 195, 195)));
-                                            // Both rectangle lists are created empty just above,
-                                            // so no outline or fill is drawn here.
                                             if (parentRecs.Count > 0)
                                             {
                                                 using (Graphics graph3 = Graphics.FromImage(image2))
