@@ -176,6 +176,7 @@ namespace DevExpress.DataAccess.Sql {
             Guard.ArgumentNotNull(other, "other");
             Pos = other.Pos;
             Size = other.Size;
+            UserData = other.UserData;
         }
         public PointFloat Pos { get; set; }
         public SizeF Size { get; set; }

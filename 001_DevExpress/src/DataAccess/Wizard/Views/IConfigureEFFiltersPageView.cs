@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+using DevExpress.Xpo.DB;
+
+namespace DevExpress.DataAccess.Wizard.Views {
+	// The page's view: shows the filters for the tables and views by name, and gives back the
+	// filters edited there.
+	public interface IConfigureEFFiltersPageView {
+		void Initialize(IDictionary<string, string> filters, IDictionary<string, DBTable> tables);
+		IDictionary<string, string> Filters { get; }
+	}
+}

@@ -1,0 +1,9 @@
+namespace DevExpress.Snap.Core.Options {
+    /// <summary>
+    /// The field options of a report document.
+    /// </summary>
+    public class SnapFieldOptions : DevExpress.XtraRichEdit.FieldOptions {
+        // Lets fields with the eef switch show their alias for empty data.
+        public bool EnableEmptyFieldDataAlias { get; set; }
+    }
+}
