@@ -98,6 +98,7 @@ namespace Tests.TelneVel
         [Fact]
         public void RichTextBoxPrintsAndPreviewsPages()
         {
+            Assert.True(new PrinterSettings().IsValid, "Print preview under Mono needs a printer: see the README.");
             var box = new RichTextBox { Text = string.Join("\n", Enumerable.Range(1, 300).Select(i => "Line " + i)) };
             int pages = 0;
             bool counting = false;

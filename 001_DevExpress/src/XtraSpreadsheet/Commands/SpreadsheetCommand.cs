@@ -46,7 +46,6 @@ namespace DevExpress.XtraSpreadsheet.Commands {
 		public abstract DevExpress.XtraSpreadsheet.Localization.XtraSpreadsheetStringId MenuCaptionStringId { get; }
 		public abstract DevExpress.XtraSpreadsheet.Localization.XtraSpreadsheetStringId DescriptionStringId { get; }
 		public virtual string ImageName { get { return string.Empty; } }
-		public ISpreadsheetControl Control { get { return control; } }
 		protected internal DevExpress.XtraSpreadsheet.Internal.InnerSpreadsheetControl InnerControl { get { return control.InnerControl; } }
 		protected internal DocumentModel DocumentModel { get { return InnerControl.DocumentModel; } }
 		protected internal Worksheet ActiveSheet { get { return DocumentModel.ActiveSheet; } }

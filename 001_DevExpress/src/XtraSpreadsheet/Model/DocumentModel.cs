@@ -9,7 +9,6 @@ namespace DevExpress.XtraSpreadsheet.Model {
 		readonly List<Worksheet> sheets = new List<Worksheet>();
 		readonly CellStyleBase normalStyle = new CellStyleBase("Normal");
 		int updateLevel;
-		public IList<Worksheet> Sheets { get { return sheets; } }
 		public Worksheet ActiveSheet { get; set; }
 		// The style a new cell has.
 		public CellStyleBase NormalStyle { get { return normalStyle; } }

@@ -12,7 +12,6 @@ namespace DevExpress.Snap.Core.Commands {
 		public InsertGroupFooterCommand(DevExpress.XtraRichEdit.IRichEditControl richEditControl) {
 			this.richEditControl = richEditControl;
 		}
-		public DevExpress.XtraRichEdit.IRichEditControl RichEditControl { get { return richEditControl; } }
 		public SnapListFieldInfo EditedFieldInfo { get; set; }
 		public SummaryItemType SummaryType { get; set; }
 		// The field the list is grouped by.

@@ -9,12 +9,7 @@ namespace DevExpress.Snap.Core.Fields {
     /// A field that shows a value of the data source.
     /// </summary>
     public abstract class SNMergeFieldBase {
-        public PieceTable PieceTable { get; private set; }
-        public InstructionCollection Instructions { get; private set; }
-
         public virtual void Initialize(PieceTable pieceTable, InstructionCollection instructions) {
-            PieceTable = pieceTable;
-            Instructions = instructions;
         }
 
         public CalculatedFieldValue GetCalculatedValue(object dataValue) {
