@@ -114,7 +114,7 @@ namespace Example {
 				SNTextField field = new SNTextField();
 				field.Initialize(new PieceTable(new DocumentModel(new SnapFieldOptions { EnableEmptyFieldDataAlias = option })), new InstructionCollection(code + " \\ef \"n/a\" \\eef"));
 				CalculatedFieldValue value = field.GetCalculatedValue(null);
-				Console.WriteLine("  document option {0}: alias {1}, null data gives {2}", option ? "on" : "off", field.EmptyFieldDataAlias, value == CalculatedFieldValue.Null ? "Null (the alias is shown)" : "\"" + value.Value + "\"");
+				Console.WriteLine("  document option {0}: null data shows \"{1}\"", option ? "on" : "off", value == CalculatedFieldValue.Null ? field.EmptyFieldDataAlias : value.Value);
 			}
 		}
 	}

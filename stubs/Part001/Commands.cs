@@ -35,9 +35,14 @@ namespace DevExpress.Utils.Commands {
 			return state.Enabled;
 		}
 		public virtual void Execute() {
-			Execute(CreateDefaultCommandUIState());
+			ICommandUIState state = CreateDefaultCommandUIState();
+			UpdateUIState(state);
+			if(state.Enabled)
+				ForceExecute(state);
 		}
-		// The state carries the value of a value-based command; it runs only when enabled.
+		/// <summary>
+		/// The state carries the value of a value-based command; it runs only when enabled.
+		/// </summary>
 		public virtual void Execute(ICommandUIState state) {
 			if(CanExecute())
 				ForceExecute(state);

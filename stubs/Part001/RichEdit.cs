@@ -14,7 +14,9 @@ namespace DevExpress.Data {
 	}
 }
 namespace DevExpress.XtraRichEdit {
-	// The control that edits the document.
+	/// <summary>
+	/// The control that edits the document.
+	/// </summary>
 	public interface IRichEditControl {
 	}
 	public class FieldOptions {
@@ -36,7 +38,9 @@ namespace DevExpress.XtraRichEdit.Model {
 }
 namespace DevExpress.XtraRichEdit.Fields {
 	public abstract class CalculatedFieldBase {
-		// Its argument is a .NET format string, such as "{0:N2}".
+		/// <summary>
+		/// Its argument is a .NET format string, such as "{0:N2}".
+		/// </summary>
 		public static readonly string FrameworkStringFormatSwitch = "fmt";
 	}
 	public class CalculatedFieldValue {
@@ -80,12 +84,16 @@ namespace DevExpress.XtraRichEdit.Fields {
 			if(token.Length > 0)
 				yield return token.ToString();
 		}
-		// The switch's argument; null when the switch is absent or has none.
+		/// <summary>
+		/// The switch's argument; null when the switch is absent or has none.
+		/// </summary>
 		public string GetString(string switchName) {
 			string value;
 			return switches.TryGetValue(switchName, out value) ? value : null;
 		}
-		// Whether the switch is there.
+		/// <summary>
+		/// Whether the switch is there.
+		/// </summary>
 		public bool GetBool(string switchName) {
 			return switches.ContainsKey(switchName);
 		}

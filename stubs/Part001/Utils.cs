@@ -8,7 +8,9 @@ namespace DevExpress.Utils {
 				throw new ArgumentNullException(argumentName);
 		}
 	}
-	// A point with float coordinates; empty at its default.
+	/// <summary>
+	/// A point with float coordinates; empty at its default.
+	/// </summary>
 	public struct PointFloat {
 		readonly float x;
 		readonly float y;

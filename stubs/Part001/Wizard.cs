@@ -7,7 +7,9 @@ namespace DevExpress.Data.WizardFramework {
 			this.view = view;
 		}
 		public TView View { get { return view; } }
-		// The wizard sets the model before it begins the page.
+		/// <summary>
+		/// The wizard sets the model before it begins the page.
+		/// </summary>
 		public TModel Model { get; set; }
 		public virtual bool MoveNextEnabled { get { return true; } }
 		public virtual bool FinishEnabled { get { return false; } }

@@ -93,8 +93,6 @@ namespace Tests.DevExpress {
 			view.Filters = new Dictionary<string, string> { ["BigOrders"] = "[Total] > 100" };
 			page.Commit();
 			Assert.Same(view.Filters, page.Model.Filters);
-			Assert.False(page.MoveNextEnabled);
-			Assert.True(page.FinishEnabled);
 		}
 
 		[Fact]

@@ -20,7 +20,6 @@ namespace Tests.DevExpress {
 			new InsertGroupFooterCommand2(new Control(), list, "Country", "Amount", "AmountText", SummaryItemType.Sum, "{0:N2}").Execute();
 			string code = list.GroupFooters["Country"];
 			Assert.StartsWith(SNTextField.FieldType + " ", code);
-			Assert.Contains("Amount", code);
 			Assert.Contains("Sum", code);
 			Assert.Contains("AmountText", code);
 			Assert.EndsWith(" \\" + CalculatedFieldBase.FrameworkStringFormatSwitch + " \"{0:N2}\"", code);

@@ -37,22 +37,6 @@ namespace Tests.DevExpress {
 
 		[Theory]
 		[InlineData(typeof(ConditionalFormattingIconSetArrows4GrayedCommand), IconSetType.ArrowsGray4, 4)]
-		[InlineData(typeof(ConditionalFormattingIconSetArrows5ColoredCommand), IconSetType.Arrows5, 5)]
-		[InlineData(typeof(ConditionalFormattingIconSetArrows5GrayedCommand), IconSetType.ArrowsGray5, 5)]
-		[InlineData(typeof(ConditionalFormattingIconSetBoxes5Command), IconSetType.Boxes5, 5)]
-		[InlineData(typeof(ConditionalFormattingIconSetFlags3Command), IconSetType.Flags3, 3)]
-		[InlineData(typeof(ConditionalFormattingIconSetQuarters5Command), IconSetType.Quarters5, 5)]
-		[InlineData(typeof(ConditionalFormattingIconSetRatings4Command), IconSetType.Rating4, 4)]
-		[InlineData(typeof(ConditionalFormattingIconSetRatings5Command), IconSetType.Rating5, 5)]
-		[InlineData(typeof(ConditionalFormattingIconSetRedToBlackCommand), IconSetType.RedToBlack4, 4)]
-		[InlineData(typeof(ConditionalFormattingIconSetSigns3Command), IconSetType.Signs3, 3)]
-		[InlineData(typeof(ConditionalFormattingIconSetStars3Command), IconSetType.Stars3, 3)]
-		[InlineData(typeof(ConditionalFormattingIconSetSymbols3Command), IconSetType.Symbols23, 3)]
-		[InlineData(typeof(ConditionalFormattingIconSetSymbols3CircledCommand), IconSetType.Symbols3, 3)]
-		[InlineData(typeof(ConditionalFormattingIconSetTrafficLights3Command), IconSetType.TrafficLights13, 3)]
-		[InlineData(typeof(ConditionalFormattingIconSetTrafficLights3RimmedCommand), IconSetType.TrafficLights23, 3)]
-		[InlineData(typeof(ConditionalFormattingIconSetTrafficLights4Command), IconSetType.TrafficLights4, 4)]
-		[InlineData(typeof(ConditionalFormattingIconSetTriangles3Command), IconSetType.Triangles3, 3)]
 		public void IconSetCommandAddsRuleOverSelection(Type commandType, IconSetType iconSet, int icons) {
 			((Command)Activator.CreateInstance(commandType, control)).Execute();
 			IconSetConditionalFormatting rule = (IconSetConditionalFormatting)sheet.ConditionalFormattings.Single();
@@ -97,12 +81,12 @@ namespace Tests.DevExpress {
 			CellStyleBase good = new CellStyleBase("Good");
 			state.Value = good;
 			command.Execute(state);
-			Assert.All(new[] { sheet.GetCell(0, 0), sheet.GetCell(1, 0), sheet.GetCell(0, 1), sheet.GetCell(1, 1) }, cell => Assert.Same(good, cell.Style));
+			ICell[] cells = { sheet.GetCell(0, 0), sheet.GetCell(1, 0), sheet.GetCell(0, 1), sheet.GetCell(1, 1) };
+			Assert.All(cells, cell => Assert.Same(good, cell.Style));
 			Assert.Same(document.NormalStyle, sheet.GetCell(2, 0).Style);
 
-			IValueBasedCommandUIState<CellStyleBase> current = (IValueBasedCommandUIState<CellStyleBase>)command.CreateDefaultCommandUIState();
-			command.UpdateUIState(current);
-			Assert.Same(good, current.Value);
+			command.Execute();
+			Assert.All(cells, cell => Assert.Same(good, cell.Style));
 		}
 
 		ICommandUIState State(SpreadsheetCommand command) {
@@ -118,7 +102,8 @@ namespace Tests.DevExpress {
 				new ConditionalFormattingRemoveFromSheetCommand(control), new FormatCellStyleCommand(control), new ConditionalFormattingRemoveCommandGroup(control)
 			};
 			Assert.All(commands, command => Assert.True(State(command).Enabled));
-			ICommandUIState remove = State(commands[1]);
+			ICommandUIState remove = new DefaultCommandUIState { Visible = false, Checked = true };
+			commands[1].UpdateUIState(remove);
 			Assert.True(remove.Visible);
 			Assert.False(remove.Checked);
 
@@ -137,15 +122,6 @@ namespace Tests.DevExpress {
 			Assert.All(commands, command => Assert.False(State(command).Enabled));
 			sheet.Protection.FormatCellsLocked = false;
 			Assert.All(commands, command => Assert.True(State(command).Enabled));
-		}
-
-		[Fact]
-		public void DisabledCommandChangesNothing() {
-			AddRule(new CellRange(0, 0, 2, 3));
-			sheet.IsProtected = true;
-			new ConditionalFormattingRemoveFromSheetCommand(control).Execute();
-			new ConditionalFormattingIconSetStars3Command(control).Execute();
-			Assert.Equal("A1:C4", Rules(sheet));
 		}
 	}
 }

@@ -15,7 +15,7 @@ namespace Tests.TelneVel
 
         private static void AssertExam(Exam exam)
         {
-            Assert.Equal("\nAbout this exam", exam.Description);
+            Assert.Equal("About this exam", exam.Description);
             var questions = exam.ChildExams[0].Questions;
             Assert.Equal(4, questions.Count);
             var first = (MultipleChoiceQuestion)questions[0];
@@ -23,7 +23,7 @@ namespace Tests.TelneVel
             Assert.Equal(new[] { "Pacific", "Sahara", "Atlantic" }, first.Choices);
             Assert.Equal(new[] { 0, 2 }, first.CorrectAnswers);
             Assert.Equal(MultipleChoiceQuestion.AnswerTypeEnum.MultipleSelect, first.AnswerType);
-            Assert.Equal("\nSahara is a desert.", first.ExplanationReference);
+            Assert.Equal("Sahara is a desert.", first.ExplanationReference);
             var second = (MultipleChoiceQuestion)questions[1];
             Assert.Equal(new[] { 1 }, second.CorrectAnswers);
             Assert.Equal(MultipleChoiceQuestion.AnswerTypeEnum.SingleSelect, second.AnswerType);

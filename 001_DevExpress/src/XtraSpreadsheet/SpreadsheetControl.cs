@@ -19,20 +19,21 @@ namespace DevExpress.XtraSpreadsheet.Internal {
 			this.documentModel = documentModel;
 		}
 		public DevExpress.XtraSpreadsheet.Model.DocumentModel DocumentModel { get { return documentModel; } }
-		// The cell editor of the active sheet is open.
+		/// <summary>
+		/// The cell editor of the active sheet is open.
+		/// </summary>
 		public bool IsInplaceEditorActive { get; set; }
-		// Any in-place editor is open, the cell editor or another one.
+		/// <summary>
+		/// Any in-place editor is open, the cell editor or another one.
+		/// </summary>
 		public bool IsAnyInplaceEditorActive { get; set; }
 	}
 	#endregion
 	#region SubstituteImageNameAttribute
 	[System.AttributeUsage(System.AttributeTargets.Class)]
 	public sealed class SubstituteImageNameAttribute : System.Attribute {
-		readonly string imageName;
 		public SubstituteImageNameAttribute(string imageName) {
-			this.imageName = imageName;
 		}
-		public string ImageName { get { return imageName; } }
 	}
 	#endregion
 }

@@ -51,12 +51,15 @@ namespace DevExpress.XtraSpreadsheet.Commands {
 		protected internal Worksheet ActiveSheet { get { return DocumentModel.ActiveSheet; } }
 		protected internal WorksheetProtectionOptions Protection { get { return ActiveSheet != null ? ActiveSheet.Protection : null; } }
 		#endregion
-		// The command is shown, and enabled only when the condition holds.
+		/// <summary>
+		/// The command is enabled only when the condition holds.
+		/// </summary>
 		protected internal void ApplyCommandRestrictionOnEditableControl(ICommandUIState state, DocumentCapability option, bool additionEnabledCondition) {
-			state.Visible = true;
 			state.Enabled = option == DocumentCapability.Default && additionEnabledCondition;
 		}
-		// On a protected sheet the command stays enabled only when the protection allows it.
+		/// <summary>
+		/// On a protected sheet the command stays enabled only when the protection allows it.
+		/// </summary>
 		protected internal void ApplyActiveSheetProtection(ICommandUIState state, bool enabledOnProtectedSheet) {
 			if(ActiveSheet != null && ActiveSheet.IsProtected && !enabledOnProtectedSheet)
 				state.Enabled = false;

@@ -6,20 +6,14 @@ using System.Linq;
 namespace DevExpress.XtraSpreadsheet.Model {
 	#region ICell
 	public interface ICell {
-		int ColumnIndex { get; }
-		int RowIndex { get; }
 		CellStyleBase Style { get; set; }
 	}
 	#endregion
 	#region Cell
 	public class Cell : ICell {
-		public Cell(int columnIndex, int rowIndex, CellStyleBase style) {
-			ColumnIndex = columnIndex;
-			RowIndex = rowIndex;
+		public Cell(CellStyleBase style) {
 			Style = style;
 		}
-		public int ColumnIndex { get; private set; }
-		public int RowIndex { get; private set; }
 		public CellStyleBase Style { get; set; }
 	}
 	#endregion
@@ -52,8 +46,10 @@ namespace DevExpress.XtraSpreadsheet.Model {
 	/// </summary>
 	public abstract class CellRangeBase {
 		public abstract IEnumerable<CellRange> Areas { get; }
-		// What is left of this range once the other range's cells are taken out; null when no cell
-		// is left.
+		/// <summary>
+		/// What is left of this range once the other range's cells are taken out; null when no cell
+		/// is left.
+		/// </summary>
 		public CellRangeBase Exclude(CellRangeBase other) {
 			List<CellRange> left = Areas.ToList();
 			foreach(CellRange cut in other.Areas)
@@ -84,8 +80,10 @@ namespace DevExpress.XtraSpreadsheet.Model {
 		public int Right { get; private set; }
 		public int Bottom { get; private set; }
 		public override IEnumerable<CellRange> Areas { get { yield return this; } }
-		// The parts of this rectangle outside the cut: the bands above and below it, then the parts
-		// left and right of it.
+		/// <summary>
+		/// The parts of this rectangle outside the cut: the bands above and below it, then the parts
+		/// left and right of it.
+		/// </summary>
 		internal IEnumerable<CellRange> Exclude(CellRange cut) {
 			int left = Math.Max(Left, cut.Left);
 			int top = Math.Max(Top, cut.Top);

@@ -35,7 +35,9 @@ namespace DevExpress.XtraSpreadsheet.Model {
 		}
 		public CellRangeBase CellRange { get; internal set; }
 		public bool IsDeleted { get; private set; }
-		// The rule leaves its sheet when the document's update ends.
+		/// <summary>
+		/// The rule leaves its sheet when the document's update ends.
+		/// </summary>
 		public void InvalidateOrMarkDeleted() {
 			IsDeleted = true;
 		}
@@ -50,7 +52,9 @@ namespace DevExpress.XtraSpreadsheet.Model {
 			this.thresholds = thresholds;
 		}
 		public IconSetType IconSet { get; private set; }
-		// The percent at which each icon starts.
+		/// <summary>
+		/// The percent at which each icon starts.
+		/// </summary>
 		public IList<int> Thresholds { get { return thresholds; } }
 		public int IconCount { get { return thresholds.Length; } }
 	}
@@ -64,7 +68,9 @@ namespace DevExpress.XtraSpreadsheet.Model {
 		public void Add(ConditionalFormatting item) {
 			items.Add(item);
 		}
-		// Takes the range's cells out of every rule; a rule left with no cells is marked deleted.
+		/// <summary>
+		/// Takes the range's cells out of every rule; a rule left with no cells is marked deleted.
+		/// </summary>
 		public void SubtractCellRange(CellRangeBase range) {
 			foreach(ConditionalFormatting item in this.ToList()) {
 				CellRangeBase left = item.CellRange.Exclude(range);

@@ -10,7 +10,9 @@ namespace DevExpress.XtraSpreadsheet.Model {
 		readonly CellStyleBase normalStyle = new CellStyleBase("Normal");
 		int updateLevel;
 		public Worksheet ActiveSheet { get; set; }
-		// The style a new cell has.
+		/// <summary>
+		/// The style a new cell has.
+		/// </summary>
 		public CellStyleBase NormalStyle { get { return normalStyle; } }
 		public Worksheet AddSheet(string name) {
 			Worksheet sheet = new Worksheet(this, name);
@@ -22,7 +24,9 @@ namespace DevExpress.XtraSpreadsheet.Model {
 		public void BeginUpdateFromUI() {
 			updateLevel++;
 		}
-		// When the outermost update ends, the rules marked deleted leave their sheets.
+		/// <summary>
+		/// When the outermost update ends, the rules marked deleted leave their sheets.
+		/// </summary>
 		public void EndUpdateFromUI() {
 			updateLevel--;
 			if(updateLevel == 0)
@@ -44,7 +48,6 @@ namespace DevExpress.XtraSpreadsheet.Model {
 			selection = new SheetViewSelection(this);
 		}
 		public string Name { get; private set; }
-		public DocumentModel Workbook { get { return workbook; } }
 		public SheetViewSelection Selection { get { return selection; } }
 		public bool IsProtected { get; set; }
 		public WorksheetProtectionOptions Protection { get { return protection; } }
@@ -53,7 +56,7 @@ namespace DevExpress.XtraSpreadsheet.Model {
 			long key = ((long)rowIndex << 32) | (uint)columnIndex;
 			Cell cell;
 			if(!cells.TryGetValue(key, out cell)) {
-				cell = new Cell(columnIndex, rowIndex, workbook.NormalStyle);
+				cell = new Cell(workbook.NormalStyle);
 				cells.Add(key, cell);
 			}
 			return cell;
@@ -65,7 +68,9 @@ namespace DevExpress.XtraSpreadsheet.Model {
 		public WorksheetProtectionOptions() {
 			FormatCellsLocked = true;
 		}
-		// While the sheet is protected, cells can't be formatted.
+		/// <summary>
+		/// While the sheet is protected, cells can't be formatted.
+		/// </summary>
 		public bool FormatCellsLocked { get; set; }
 	}
 	#endregion
@@ -78,7 +83,9 @@ namespace DevExpress.XtraSpreadsheet.Model {
 		}
 		public CellRange ActiveRange { get; private set; }
 		public bool IsDrawingSelected { get; set; }
-		// The top left cell of the selected range.
+		/// <summary>
+		/// The top left cell of the selected range.
+		/// </summary>
 		public ICell ActiveCell { get { return sheet.GetCell(ActiveRange.Left, ActiveRange.Top); } }
 		public void SetSelection(CellRange range) {
 			ActiveRange = range;

@@ -990,7 +990,7 @@ namespace DalviVo.Utils
                     if (descriptkq == true)
                     {
 
-                        if (examt.Description != "")
+                        if (!string.IsNullOrEmpty(examt.Description))
                         {
                             examt.Description += "\n";
                         }
@@ -1096,7 +1096,7 @@ namespace DalviVo.Utils
                                     }
                                     else
                                     {
-                                        if (question.ExplanationReference != "")
+                                        if (!string.IsNullOrEmpty(question.ExplanationReference))
                                         {
                                             question.ExplanationReference += "\n";
                                         }
@@ -1105,7 +1105,7 @@ namespace DalviVo.Utils
                                 }
                                 else
                                 {
-                                    if (question.ExplanationReference != "")
+                                    if (!string.IsNullOrEmpty(question.ExplanationReference))
                                     {
                                         question.ExplanationReference += "\n";
                                     }
@@ -1242,7 +1242,7 @@ namespace DalviVo.Utils
                 else
                     if (descriptkq == true)
                 {
-                    if (examt.Description != "")
+                    if (!string.IsNullOrEmpty(examt.Description))
                     {
                         examt.Description += "\n";
                     }
@@ -1339,7 +1339,7 @@ namespace DalviVo.Utils
                             }
                             else
                             {
-                                if (question.ExplanationReference != "")
+                                if (!string.IsNullOrEmpty(question.ExplanationReference))
                                 {
                                     question.ExplanationReference += "\n";
                                 }
@@ -1348,7 +1348,7 @@ namespace DalviVo.Utils
                         }
                         else
                         {
-                            if (question.ExplanationReference != "")
+                            if (!string.IsNullOrEmpty(question.ExplanationReference))
                             {
                                 question.ExplanationReference += "\n";
                             }

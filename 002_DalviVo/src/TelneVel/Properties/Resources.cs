@@ -1,3 +1,4 @@
+// Properties/loading.gif, embedded here, is a blank placeholder for the loading picture.
 using System.Drawing;
 
 namespace TelneVel.Properties

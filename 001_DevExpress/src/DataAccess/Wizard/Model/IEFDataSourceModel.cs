@@ -2,15 +2,23 @@ using System.Collections.Generic;
 using DevExpress.DataAccess.Sql;
 
 namespace DevExpress.DataAccess.Wizard.Model {
-	// What the wizard knows of an Entity Framework data source.
+	/// <summary>
+	/// What the wizard knows of an Entity Framework data source.
+	/// </summary>
 	public interface IEFDataSourceModel {
 		EFDataConnection DataConnection { get; }
-		// A filter expression per table name.
+		/// <summary>
+		/// A filter expression per table name.
+		/// </summary>
 		IDictionary<string, string> Filters { get; set; }
-		// The names of the stored procedures.
+		/// <summary>
+		/// The names of the stored procedures.
+		/// </summary>
 		string[] StoredProceduresInfo { get; }
 	}
-	// A connection that gives the schema it was made with.
+	/// <summary>
+	/// A connection that gives the schema it was made with.
+	/// </summary>
 	public class EFDataConnection {
 		readonly DBSchema schema;
 		public EFDataConnection(DBSchema schema) {

@@ -8,22 +8,28 @@ namespace DevExpress.Snap.Core.Commands {
 	public class InsertGroupFooterCommand {
 		public static readonly string SummaryFunctionSwitch = "sf";
 		public static readonly string SummaryDisplaySwitch = "sd";
-		readonly DevExpress.XtraRichEdit.IRichEditControl richEditControl;
 		public InsertGroupFooterCommand(DevExpress.XtraRichEdit.IRichEditControl richEditControl) {
-			this.richEditControl = richEditControl;
 		}
 		public SnapListFieldInfo EditedFieldInfo { get; set; }
 		public SummaryItemType SummaryType { get; set; }
-		// The field the list is grouped by.
+		/// <summary>
+		/// The field the list is grouped by.
+		/// </summary>
 		public string DataFieldName { get; set; }
-		// The type of the summary field.
+		/// <summary>
+		/// The type of the summary field.
+		/// </summary>
 		public string DataFieldType { get; set; }
-		// The column that is summed up.
+		/// <summary>
+		/// The column that is summed up.
+		/// </summary>
 		public string SummaryDataFieldName { get; set; }
 		protected virtual string GetSummaryDisplayDataFieldName() {
 			return SummaryDataFieldName;
 		}
-		// For example: SNTEXT "Amount" \sf Sum \sd "Amount".
+		/// <summary>
+		/// The summary field's code, for example: SNTEXT "Amount" \sf Sum \sd "Amount".
+		/// </summary>
 		protected virtual string GetFieldCodeCore() {
 			return string.Format("{0} \"{1}\" \\{2} {3} \\{4} \"{5}\"", DataFieldType, SummaryDataFieldName, SummaryFunctionSwitch, SummaryType, SummaryDisplaySwitch, GetSummaryDisplayDataFieldName());
 		}

@@ -6,8 +6,10 @@ namespace DevExpress.Snap.Core.Native {
 	/// </summary>
 	public class SnapListFieldInfo {
 		readonly Dictionary<string, string> groupFooters = new Dictionary<string, string>();
-		// The field code of the summary field in the footer of each group, by the field the group
-		// is on.
+		/// <summary>
+		/// The field code of the summary field in the footer of each group, by the field the group
+		/// is on.
+		/// </summary>
 		public IDictionary<string, string> GroupFooters { get { return groupFooters; } }
 	}
 }

@@ -3,7 +3,9 @@ namespace DevExpress.Snap.Core.Options {
     /// The field options of a report document.
     /// </summary>
     public class SnapFieldOptions : DevExpress.XtraRichEdit.FieldOptions {
-        // Lets fields with the eef switch show their alias for empty data.
+        /// <summary>
+        /// Lets fields with the eef switch show their alias for empty data.
+        /// </summary>
         public bool EnableEmptyFieldDataAlias { get; set; }
     }
 }
