@@ -64,7 +64,7 @@ namespace Example {
 		static void Spreadsheet() {
 			Console.WriteLine("Spreadsheet");
 			SheetModel.DocumentModel document = new SheetModel.DocumentModel();
-			SheetModel.Worksheet sheet = document.AddSheet("Sheet1");
+			SheetModel.Worksheet sheet = document.AddSheet();
 			SpreadsheetControl control = new SpreadsheetControl(document);
 			sheet.Selection.SetSelection(new SheetModel.CellRange(0, 0, 2, 3));
 			Console.WriteLine("  selected {0}", sheet.Selection.AsRange());

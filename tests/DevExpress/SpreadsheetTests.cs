@@ -21,7 +21,7 @@ namespace Tests.DevExpress {
 		readonly Control control;
 
 		public SpreadsheetTests() {
-			sheet = document.AddSheet("Sheet1");
+			sheet = document.AddSheet();
 			control = new Control(document);
 			sheet.Selection.SetSelection(new CellRange(0, 0, 2, 3));
 		}
@@ -61,7 +61,7 @@ namespace Tests.DevExpress {
 
 		[Fact]
 		public void RemoveFromSheetClearsEveryRuleOfTheActiveSheet() {
-			Worksheet other = document.AddSheet("Sheet2");
+			Worksheet other = document.AddSheet();
 			document.ActiveSheet = other;
 			AddRule(new CellRange(0, 0, 0, 0));
 			document.ActiveSheet = sheet;

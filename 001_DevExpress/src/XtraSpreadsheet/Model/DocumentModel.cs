@@ -14,8 +14,8 @@ namespace DevExpress.XtraSpreadsheet.Model {
 		/// The style a new cell has.
 		/// </summary>
 		public CellStyleBase NormalStyle { get { return normalStyle; } }
-		public Worksheet AddSheet(string name) {
-			Worksheet sheet = new Worksheet(this, name);
+		public Worksheet AddSheet() {
+			Worksheet sheet = new Worksheet(this);
 			sheets.Add(sheet);
 			if(ActiveSheet == null)
 				ActiveSheet = sheet;
@@ -42,12 +42,10 @@ namespace DevExpress.XtraSpreadsheet.Model {
 		readonly SheetViewSelection selection;
 		readonly WorksheetProtectionOptions protection = new WorksheetProtectionOptions();
 		readonly ConditionalFormattingCollection conditionalFormattings = new ConditionalFormattingCollection();
-		public Worksheet(DocumentModel workbook, string name) {
+		public Worksheet(DocumentModel workbook) {
 			this.workbook = workbook;
-			Name = name;
 			selection = new SheetViewSelection(this);
 		}
-		public string Name { get; private set; }
 		public SheetViewSelection Selection { get { return selection; } }
 		public bool IsProtected { get; set; }
 		public WorksheetProtectionOptions Protection { get { return protection; } }
