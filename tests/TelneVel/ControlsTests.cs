@@ -27,6 +27,10 @@ namespace Tests.TelneVel
             ImageUtils.zoomImage(box, rectangles, 1, 2, true);
             Assert.Equal(new Size(200, 100), box.Image.Size);
             Assert.Equal(new Rectangle(20, 20, 40, 8), rectangles.Single());
+            var zoomed = new List<Rectangle> { new Rectangle(20, 20, 40, 8) };
+            ImageUtils.zoomImage(box, zoomed, 200, 300, true);
+            Assert.Equal(new Size(150, 75), box.Image.Size);
+            Assert.Equal(new Rectangle(30, 30, 60, 12), zoomed.Single());
 
             Image picture = ImageUtils.Base64ToImage(ImageUtils.ConvertImageToBase64(ImageUtils.Base64ToImage(Sample.Png(30, 20, Color.Green))));
             Assert.Equal(new Size(30, 20), picture.Size);

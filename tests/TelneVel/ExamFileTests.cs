@@ -39,6 +39,9 @@ namespace Tests.TelneVel
 
             FileHelper.WriteFileWithFolder(folder, "b.taldenex", Sample.Exam());
             AssertSample(FileHelper.ReadFromBinaryFile<Exam>(Path.Combine(folder, "b.taldenex")));
+
+            FileHelper.WriteToBinaryFile(path, new Version(1, 2));
+            Assert.ThrowsAny<Exception>(() => FileHelper.ReadFromBinaryFile<object>(path));
         }
 
         [Fact]
@@ -82,6 +85,9 @@ namespace Tests.TelneVel
             Exam wrong = new Exam();
             FileHelper.CopyExam(read.DataJson, "ZYXWVUTSRQPONMLKJIHGFEDCBA012345", ref wrong);
             Assert.Null(wrong);
+
+            FileHelper.WriteObjectToBinaryFile_For_ExamEncryptString(path, new ExamEncryptArea { DataInfo = "Café" });
+            Assert.Equal("Café", FileHelper.ReadBinaryAndDecryptToObject_For_ExamEncryptString<ExamEncryptArea>(path).DataInfo);
         }
 
         [Fact]

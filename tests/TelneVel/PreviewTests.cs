@@ -49,6 +49,9 @@ namespace Tests.TelneVel
             Assert.DoesNotContain("Capital of France?", sections);
             Assert.Contains("Click the right box", sections);
             Assert.DoesNotContain("Drag the red box", sections);
+            Exam withEmptyGroup = Sample.Exam();
+            withEmptyGroup.ChildExams.Add(new ChildExam { Name = "Group C" });
+            Assert.Contains("Click the right box", Preview(withEmptyGroup, section: true, names: new List<string> { "S2" }));
 
             string range = Preview(Sample.Exam(), range: true, from: 1, to: 1);
             Assert.DoesNotContain("Capital of France?", range);
@@ -85,6 +88,9 @@ namespace Tests.TelneVel
             string data = Ultis.process_Image_Question_Explanation("<img src=\"data:image/jpeg;base64," + wide + "\" >", 500);
             string resized = Regex.Match(data, "base64,([^\"]+)").Groups[1].Value;
             Assert.Equal(new Size(500, 300), ImageUtils.Base64ToImage(resized).Size);
+            string png = Ultis.process_Image_Question_Explanation("<img src=\"data:image/png;base64," + wide + "\" >", 500);
+            Assert.Equal(new Size(500, 300), ImageUtils.Base64ToImage(Regex.Match(png, "base64,([^\"]+)").Groups[1].Value).Size);
+            Assert.Equal("<img src=\"a.png\" >", Ultis.process_Image_Question_Explanation("<img src=\"a.png\" >", 500));
 
             string narrow = Sample.Png(100, 60, Color.Blue);
             Assert.Equal(narrow, Ultis.base64String_ResizeImage(narrow, 500));
@@ -101,6 +107,8 @@ namespace Tests.TelneVel
         {
             var form = new frmPrintPreview(Sample.Exam());
             string formPage = (string)typeof(frmPrintPreview).GetMethod("ExamToHtmlString", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+            MethodInfo formImages = typeof(frmPrintPreview).GetMethod("process_Image_Question_Explanation", BindingFlags.NonPublic | BindingFlags.Instance);
+            Assert.Equal("<img src=\"a.png\" >", formImages.Invoke(form, new object[] { "<img src=\"a.png\" >" }));
             foreach (string page in new[] { Preview(Sample.Exam()), formPage })
             {
                 Bitmap hotArea = AnswerImage(page, "Answer Arear");

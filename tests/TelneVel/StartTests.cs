@@ -1,6 +1,9 @@
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using DalviVo.Models;
+using DalviVo.Utils;
 using TelneVel;
 using Xunit;
 
@@ -32,6 +35,43 @@ namespace Tests.TelneVel
             Assert.Contains("<span>B. </span></td><td>Paris</td>", page);
             Assert.Contains("Correct Answer: B", page);
             Assert.Contains("Paris is the capital.", page);
+        }
+
+        [Fact]
+        public void BrokenExamShowsMessageInsteadOfEmptyPreview()
+        {
+            Exam exam = Sample.Exam();
+            ((HotAreaQuestion)exam.ChildExams[0].Questions[1]).BackgroundImage = "not an image";
+            FieldInfo button = typeof(frmPrintPreview).GetField("btnBackToMain", BindingFlags.NonPublic | BindingFlags.Instance);
+            frmPrintPreview form = null;
+            string message = null;
+            bool previewed = false;
+            // The message may come while the form is still being built, so the timer runs first.
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.Visible);
+                previewed |= form != null && ((Button)button.GetValue(form)).Visible;
+                if (box != null)
+                {
+                    message = box.Text;
+                    box.Close();
+                }
+                else if (message != null || previewed)
+                {
+                    form?.Close();
+                }
+            };
+            timer.Start();
+            var testContext = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            form = new frmPrintPreview(exam);
+            Application.Run(form);
+            timer.Stop();
+            System.Threading.SynchronizationContext.SetSynchronizationContext(testContext);
+
+            Assert.Equal(Constants.ConverterTitle, message);
+            Assert.False(previewed);
         }
     }
 }

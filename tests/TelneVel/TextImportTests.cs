@@ -53,7 +53,7 @@ namespace Tests.TelneVel
             string path = Path.Combine(Path.GetTempPath(), "no-such-exam.txt");
             var result = FileHelper.ReadTextFileExam(path, Header);
             Assert.Empty(result.Item1);
-            Assert.Empty(result.Item2.ChildExams[0].Questions);
+            Assert.Null(result.Item2);
             Assert.Empty(FileHelper.ReadTextFileToDictionary(path, Header, true));
         }
     }

@@ -88,9 +88,9 @@ namespace TelneVel
 
             if (exam != null)
             {
-                // ExamToHtmlString returns null on any failure. StringBuilder.Append with a null
-                // string appends nothing, so the page then has an empty body.
-                pBuilder.Append(ExamToHtmlString());
+                // ExamToHtmlString returns null on any failure. That is thrown on, so PreviewPDF
+                // shows its message instead of previewing an empty page.
+                pBuilder.Append(ExamToHtmlString() ?? throw new InvalidOperationException("The exam could not be converted to HTML."));
             }
             pBuilder.Append("</body></html>");
             htmlAll = pBuilder.ToString();
@@ -346,7 +346,8 @@ namespace TelneVel
         private string base64String_ResizeImage(string inputBase64, int width)
         {
             // The base64 string is decoded, and a new Bitmap copy is made from the result.
-            Bitmap bitmap = new Bitmap(ImageUtils.Base64ToImage(inputBase64));
+            using (Image decoded = ImageUtils.Base64ToImage(inputBase64))
+            using (Bitmap bitmap = new Bitmap(decoded))
             if (bitmap != null)
             {
                 // Images no wider than the limit are returned unchanged, as the original string.
@@ -365,7 +366,9 @@ namespace TelneVel
                     graphics.DrawImage(bitmap, 0, 0, width, new_height);
                 }
                 ImageConverter converter = new ImageConverter();
-                return Convert.ToBase64String((byte[])converter.ConvertTo(result, typeof(byte[])));
+                string resized = Convert.ToBase64String((byte[])converter.ConvertTo(result, typeof(byte[])));
+                result.Dispose();
+                return resized;
             }
             return string.Empty;
         }
@@ -441,9 +444,13 @@ namespace TelneVel
                         {
                             for (int i = 0; i < matches_src.Count; i++)
                             {
-                                // Removes the jpeg data-URI prefix and quotes, leaving the bare
-                                // base64 payload for resizing.
-                                string new_src = matches_src[i].Value.Replace("src=\"data:image/jpeg;base64,", "").Replace("\"", "").Trim();
+                                // Removes the data-URI prefix of any image type and the quotes,
+                                // leaving the bare base64 payload for resizing. A source that is
+                                // not a data URI is left as it stands.
+                                Match dataPrefix = Regex.Match(matches_src[i].Value, "src=\"data:image/[^;]*;base64,", RegexOptions.IgnoreCase);
+                                if (!dataPrefix.Success)
+                                    continue;
+                                string new_src = matches_src[i].Value.Replace(dataPrefix.Value, "").Replace("\"", "").Trim();
                                 string new_src_Image = base64String_ResizeImage(new_src, widthA4_A3);
                                 string newSrc = "src=\"data:image/jpeg;base64," + new_src_Image + "\" ";
                                 string newItemSrc = item.Replace(matches_src[i].Value, newSrc);

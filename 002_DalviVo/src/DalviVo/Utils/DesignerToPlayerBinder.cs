@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
 
@@ -36,7 +37,22 @@ namespace DalviVo.Utils
                  assemblyName = assemblyName.Replace(title, newName);
              }
 
-            return System.Type.GetType(string.Format("{0}, {1}", typeName, assemblyName));
+            System.Type type = System.Type.GetType(string.Format("{0}, {1}", typeName, assemblyName));
+            // Only the exam's own types and lists of them are read; a file naming any other type is refused.
+            if (type == null || !IsExamType(type))
+            {
+                throw new SerializationException("The file holds a type that is not part of an exam: " + typeName);
+            }
+            return type;
+        }
+
+        private static bool IsExamType(System.Type type)
+        {
+            if (type.IsGenericType)
+            {
+                return type.GetGenericTypeDefinition() == typeof(List<>) && type.GetGenericArguments().All(IsExamType);
+            }
+            return type.Assembly == typeof(DesignerToPlayerBinder).Assembly || type.IsPrimitive || type == typeof(string);
         }
         #endregion
     }

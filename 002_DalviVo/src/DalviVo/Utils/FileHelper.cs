@@ -62,7 +62,7 @@ namespace DalviVo.Utils
                 var jsonEntry = archive.GetEntry("data.json");
                 if (jsonEntry != null)
                 {
-                    using (var sr = new StreamReader(jsonEntry.Open(), System.Text.Encoding.Default))
+                    using (var sr = new StreamReader(jsonEntry.Open(), System.Text.Encoding.UTF8))
                     {
                         obj = JsonConvert.DeserializeObject<ExamEncryptArea>(sr.ReadToEnd());
                     }
@@ -307,7 +307,7 @@ namespace DalviVo.Utils
                     var jsonChildExams = ss.Value;
                     if (jsonChildExams != null)
                     {
-                        var jsonChildExam = jsonChildExams[0];
+                        var jsonChildExam = jsonChildExams.FirstOrDefault();
                         foreach (var ss1 in jsonChildExams)
                         {
                             childExam = new ChildExam();
@@ -516,6 +516,11 @@ namespace DalviVo.Utils
             catch (Exception ex)
             {
                 decryptedJson = Decompress_DecryptString_ForBest(privateKey_ExamEncrypt, jsonData);
+                if (string.IsNullOrEmpty(decryptedJson))
+                {
+                    obj = null;
+                    return;
+                }
                 jsonObject = JsonConvert.DeserializeObject<Exam>(decryptedJson);
             }
             obj.Id = jsonObject.Id;
@@ -554,7 +559,7 @@ namespace DalviVo.Utils
                     var jsonChildExams = ss.Value;
                     if (jsonChildExams != null)
                     {
-                        var jsonChildExam = jsonChildExams[0];
+                        var jsonChildExam = jsonChildExams.FirstOrDefault();
                         foreach (var ss1 in jsonChildExams)
                         {
                             childExam = new ChildExam();
@@ -956,6 +961,7 @@ namespace DalviVo.Utils
 
             Dictionary<string, string> examstring = new Dictionary<string, string>();
             string line;
+            StreamReader sr = null;
             bool descriptkq = true;
             int qno = 0;
             ChildExam childExam = new ChildExam();
@@ -967,7 +973,7 @@ namespace DalviVo.Utils
 
             try
             {
-                StreamReader sr = new StreamReader(filePath);
+                sr = new StreamReader(filePath);
                 line = sr.ReadLine();
                 while (line != null)
                 {
@@ -1128,10 +1134,11 @@ namespace DalviVo.Utils
             catch (Exception e)
             {
                 Console.WriteLine("Exception: " + e.Message);
-
+                examt = null;
             }
             finally
             {
+                sr?.Close();
                 Console.WriteLine("Executing finally block.");
             }
 
@@ -1142,11 +1149,12 @@ namespace DalviVo.Utils
         {
             Dictionary<string, string> exam = new Dictionary<string, string>();
             string line;
+            StreamReader sr = null;
             bool descriptkq = true;
             int qno = 0;
             try
             {
-                StreamReader sr = new StreamReader(filePath);
+                sr = new StreamReader(filePath);
                 line = sr.ReadLine();
                 while (line != null)
                 {
@@ -1196,6 +1204,7 @@ namespace DalviVo.Utils
             }
             finally
             {
+                sr?.Close();
                 Console.WriteLine("Executing finally block.");
             }
 

@@ -18,16 +18,16 @@ namespace DalviVo.Utils
             {
                 return cloneListRectangle;
             }
-            var newWitdh = isFirst ? Convert.ToInt32((ptb.Width / oldZoom) * zoomLevel) : ptb.Width;
-            var newHeight = isFirst ? Convert.ToInt32((ptb.Height / oldZoom) * zoomLevel) : ptb.Height;
+            var newWitdh = isFirst ? Convert.ToInt32(ptb.Width * zoomLevel / oldZoom) : ptb.Width;
+            var newHeight = isFirst ? Convert.ToInt32(ptb.Height * zoomLevel / oldZoom) : ptb.Height;
             var newBitmap = new Bitmap(ptb.Image, newWitdh, newHeight);
             ptb.Image = newBitmap;
             foreach (var item in cloneListRectangle.ToArray())
             {
-                var newRecTangle = new Rectangle((item.X / oldZoom) * zoomLevel,
-                    (item.Y / oldZoom) * zoomLevel,
-                    (item.Width / oldZoom) * zoomLevel,
-                    (item.Height / oldZoom) * zoomLevel);
+                var newRecTangle = new Rectangle(item.X * zoomLevel / oldZoom,
+                    item.Y * zoomLevel / oldZoom,
+                    item.Width * zoomLevel / oldZoom,
+                    item.Height * zoomLevel / oldZoom);
                 cloneListRectangle.Remove(item);
                 cloneListRectangle.Add(newRecTangle);
             }
@@ -57,7 +57,8 @@ namespace DalviVo.Utils
             if (base64String != null && base64String != "")
             {
                 byte[] imageBytes = Convert.FromBase64String(base64String);
-                using (MemoryStream ms = new MemoryStream(imageBytes, 0, imageBytes.Length))
+                // The image reads from its stream for as long as it lives, so the stream is left open.
+                MemoryStream ms = new MemoryStream(imageBytes, 0, imageBytes.Length);
                 {
 
                     // Convert byte[] to Image

@@ -79,7 +79,7 @@ namespace TelneVel.Helper
                         // never shift an index still to be read.
                         for (int j2 = 0; j2 < kCount; j2++)
                         {
-                            int iCount = exam.ChildExams[kCount - 1 - j2].Questions.Count;
+                            int iCount = exam.ChildExams[kCount - 1 - j2].Questions?.Count ?? 0;
                             for (int i = 0; i < iCount; i++)
                             {
                                 string section = exam.ChildExams[kCount - 1 - j2].Questions[iCount - 1 - i].Section;
@@ -129,24 +129,24 @@ namespace TelneVel.Helper
                 for (int i3 = 0; i3 < cExam.ChildExams.Count; i3++)
                 {
                     ChildExam child = cExam.ChildExams[i3];
+                    // This check is repeated before each group, so the outer loop stops as soon as
+                    // the cap is reached, before the next group's name is written.
+                    if (topQuestion != 0 && cQ >= topQuestion)
+                    {
+                        break;
+                    }
                     sb.Append("<br /><span style='font-weight:bold'>" + child.Name + "</span><br />");
 
                     #region ChildExam Description
                     if (child.Type == 1)
                     {
-                        sb.Append("<div style='margin-top:20px;'>" + Rtf2Html.ToHtml(child.Description) + "</div><div class='appendix'></div></div> ");
+                        sb.Append("<div style='margin-top:20px;'>" + Rtf2Html.ToHtml(child.Description) + "</div><div class='appendix'></div> ");
                     }
                     #endregion
 
                     #region question
                     if (child.Questions != null)
                     {
-                        // This check is repeated before each group, so the outer loop stops as
-                        // soon as the cap is reached.
-                        if (topQuestion != 0 && cQ >= topQuestion)
-                        {
-                            break;
-                        }
                         for (int j4 = 0; j4 < child.Questions.Count; j4++)
                         {
                             if (topQuestion != 0 && cQ >= topQuestion)
@@ -403,7 +403,10 @@ namespace TelneVel.Helper
                                 sb.Append("</div>");
                             }
 
-                            sb.Append("</div>");
+                            if (ckQuestionValue)
+                            {
+                                sb.Append("</div>");
+                            }
                         }
                     }
                     #endregion
@@ -431,7 +434,8 @@ namespace TelneVel.Helper
         /// </summary>
         public static string base64String_ResizeImage(string inputBase64, int width)
         {
-            Bitmap image = new Bitmap(ImageUtils.Base64ToImage(inputBase64));
+            using (Image decoded = ImageUtils.Base64ToImage(inputBase64))
+            using (Bitmap image = new Bitmap(decoded))
             if (image != null)
             {
                 if (image.Width <= width)
@@ -452,7 +456,9 @@ namespace TelneVel.Helper
                     graph.DrawImage(image, 0f, 0f, (float)width, heightImage);
                 }
                 ImageConverter converter = new ImageConverter();
-                return Convert.ToBase64String((byte[])converter.ConvertTo(bm, typeof(byte[])));
+                string resized = Convert.ToBase64String((byte[])converter.ConvertTo(bm, typeof(byte[])));
+                bm.Dispose();
+                return resized;
             }
             return string.Empty;
         }
@@ -525,9 +531,14 @@ namespace TelneVel.Helper
                         {
                             for (int z = 0; z < match_srcs.Count; z++)
                             {
-                                // Only a JPEG data-URI prefix is stripped. Any other source is
-                                // passed on as it stands to the base64 decoder.
-                                string result_src = match_srcs[z].Value.Replace("src=\"data:image/jpeg;base64,", "").Replace("\"", "").Trim();
+                                // The data-URI prefix of any image type is stripped. A source that
+                                // is not a data URI is left as it stands.
+                                Match data_prefix = Regex.Match(match_srcs[z].Value, "src=\"data:image/[^;]*;base64,", RegexOptions.IgnoreCase);
+                                if (!data_prefix.Success)
+                                {
+                                    continue;
+                                }
+                                string result_src = match_srcs[z].Value.Replace(data_prefix.Value, "").Replace("\"", "").Trim();
                                 string base64String_ResizeResult = base64String_ResizeImage(result_src, widthA4_A3);
                                 // The resized image is given a JPEG data-URI label whatever format
                                 // the encoder actually produced.
