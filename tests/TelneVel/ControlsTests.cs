@@ -37,7 +37,7 @@ namespace Tests.TelneVel
             Assert.Equal(Color.Green.ToArgb(), ((Bitmap)picture).GetPixel(5, 5).ToArgb());
             Assert.Null(ImageUtils.Base64ToImage(""));
 
-            RectangleInfo info = RectangoUtils.convertListRectangoToListRectangleInfo(rectangles).Single();
+            RectangleInfo info = RectangleUtils.convertListRectangleToListRectangleInfo(rectangles).Single();
             Assert.Equal(new[] { 20, 20, 40, 8 }, new[] { info.X, info.Y, info.Width, info.Height });
         }
 
