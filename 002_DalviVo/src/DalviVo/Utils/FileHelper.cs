@@ -45,8 +45,8 @@ namespace DalviVo.Utils
 
         private static void AddEntry(string fileName, byte[] fileContent, ZipArchive archive)
         {
-            ZipArchiveEntry readmeEntry = archive.CreateEntry(fileName);
-            using (Stream entryStream = readmeEntry.Open())
+            ZipArchiveEntry entry = archive.CreateEntry(fileName);
+            using (Stream entryStream = entry.Open())
             using (var sw = new MemoryStream(fileContent))
             sw.CopyTo(entryStream);
         }
@@ -871,8 +871,8 @@ namespace DalviVo.Utils
         {
             byte[] bufferResult = File.ReadAllBytes(filePath);
             ExamEncrypt result = new ExamEncrypt();
-            string noramlJson = Decompress_DecryptString_ForBest("YOUR_32_CHARACTER_AES_KEY_HERE__", bufferResult);
-            return JsonConvert.DeserializeObject<ExamEncrypt>(noramlJson);
+            string normalJson = Decompress_DecryptString_ForBest("YOUR_32_CHARACTER_AES_KEY_HERE__", bufferResult);
+            return JsonConvert.DeserializeObject<ExamEncrypt>(normalJson);
         }
 
         public static void WriteToBinaryFile<T>(string filePath, T objectToWrite, bool append = false)

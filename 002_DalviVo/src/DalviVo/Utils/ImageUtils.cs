@@ -18,18 +18,18 @@ namespace DalviVo.Utils
             {
                 return cloneListRectangle;
             }
-            var newWitdh = isFirst ? Convert.ToInt32(ptb.Width * zoomLevel / oldZoom) : ptb.Width;
+            var newWidth = isFirst ? Convert.ToInt32(ptb.Width * zoomLevel / oldZoom) : ptb.Width;
             var newHeight = isFirst ? Convert.ToInt32(ptb.Height * zoomLevel / oldZoom) : ptb.Height;
-            var newBitmap = new Bitmap(ptb.Image, newWitdh, newHeight);
+            var newBitmap = new Bitmap(ptb.Image, newWidth, newHeight);
             ptb.Image = newBitmap;
             foreach (var item in cloneListRectangle.ToArray())
             {
-                var newRecTangle = new Rectangle(item.X * zoomLevel / oldZoom,
+                var newRectangle = new Rectangle(item.X * zoomLevel / oldZoom,
                     item.Y * zoomLevel / oldZoom,
                     item.Width * zoomLevel / oldZoom,
                     item.Height * zoomLevel / oldZoom);
                 cloneListRectangle.Remove(item);
-                cloneListRectangle.Add(newRecTangle);
+                cloneListRectangle.Add(newRectangle);
             }
             return cloneListRectangle;
         }

@@ -50,12 +50,12 @@ namespace DalviVo.Utils
 
         public static string convertNumberToTextName(int convertNumber)
         {
-            var numberModerumber = convertNumber % 26;
-            var numberRemainder = (convertNumber - 1) / 26;
-            numberModerumber = numberModerumber != 0 ? numberModerumber : 26;
-            var sEven = Convert.ToChar((numberModerumber + 65) - 1).ToString();
-            var sOdd = numberRemainder != 0 ? numberRemainder.ToString() : "";
-            return sEven + sOdd;
+            var letterNumber = convertNumber % 26;
+            var round = (convertNumber - 1) / 26;
+            letterNumber = letterNumber != 0 ? letterNumber : 26;
+            var letter = Convert.ToChar((letterNumber + 65) - 1).ToString();
+            var roundText = round != 0 ? round.ToString() : "";
+            return letter + roundText;
         }
 
         public static string Encrypt(string toEncrypt)
