@@ -17,7 +17,7 @@ namespace DalviVo.Models
         public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
         {
             // Outside a Windows Forms editor service, the incoming value is returned unchanged.
-            if ((IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService)) != null)
+            if (provider.GetService(typeof(IWindowsFormsEditorService)) != null)
             {
                 value = "(Image)";
             }

@@ -656,9 +656,9 @@ namespace DalviVo.Utils
 
                     using (MemoryStream memoryStream = new MemoryStream())
                     {
-                        using (CryptoStream cryptoStream = new CryptoStream((Stream)memoryStream, encryptor, CryptoStreamMode.Write))
+                        using (CryptoStream cryptoStream = new CryptoStream(memoryStream, encryptor, CryptoStreamMode.Write))
                         {
-                            using (StreamWriter streamWriter = new StreamWriter((Stream)cryptoStream))
+                            using (StreamWriter streamWriter = new StreamWriter(cryptoStream))
                             {
                                 streamWriter.Write(plainText);
                             }
@@ -697,8 +697,8 @@ namespace DalviVo.Utils
                     ICryptoTransform decryptor = aes.CreateDecryptor(aes.Key, aes.IV);
 
                     using (var memoryStream = new MemoryStream(buffer))
-                    using (var cryptoStream = new CryptoStream((Stream)memoryStream, decryptor, CryptoStreamMode.Read))
-                    using (var streamReader = new StreamReader((Stream)cryptoStream))
+                    using (var cryptoStream = new CryptoStream(memoryStream, decryptor, CryptoStreamMode.Read))
+                    using (var streamReader = new StreamReader(cryptoStream))
                     {
                         result = streamReader.ReadToEnd();
                     }
@@ -748,8 +748,8 @@ namespace DalviVo.Utils
 
                     using (MemoryStream memoryStream = new MemoryStream())
                     {
-                        using (CryptoStream cryptoStream = new CryptoStream((Stream)memoryStream, encryptor, CryptoStreamMode.Write))
-                        using (StreamWriter streamWriter = new StreamWriter((Stream)cryptoStream))
+                        using (CryptoStream cryptoStream = new CryptoStream(memoryStream, encryptor, CryptoStreamMode.Write))
+                        using (StreamWriter streamWriter = new StreamWriter(cryptoStream))
                         {
                             streamWriter.Write(plainText);
                         }
@@ -782,8 +782,8 @@ namespace DalviVo.Utils
 
                         ICryptoTransform decryptor = aes.CreateDecryptor(aes.Key, aes.IV);
                         using (var memoryStream = new MemoryStream(normalByte))
-                        using (var cryptoStream = new CryptoStream((Stream)memoryStream, decryptor, CryptoStreamMode.Read))
-                        using (var streamReader = new StreamReader((Stream)cryptoStream))
+                        using (var cryptoStream = new CryptoStream(memoryStream, decryptor, CryptoStreamMode.Read))
+                        using (var streamReader = new StreamReader(cryptoStream))
                         {
                             return streamReader.ReadToEnd();
                         }
@@ -815,8 +815,8 @@ namespace DalviVo.Utils
 
                         ICryptoTransform decryptor = aes.CreateDecryptor(aes.Key, aes.IV);
                         using (var memoryStream = new MemoryStream(normalByte))
-                        using (var cryptoStream = new CryptoStream((Stream)memoryStream, decryptor, CryptoStreamMode.Read))
-                        using (var streamReader = new StreamReader((Stream)cryptoStream))
+                        using (var cryptoStream = new CryptoStream(memoryStream, decryptor, CryptoStreamMode.Read))
+                        using (var streamReader = new StreamReader(cryptoStream))
                         {
                             result = streamReader.ReadToEnd();
                         }

@@ -18,8 +18,8 @@ namespace DalviVo.Utils
             {
                 return cloneListRectangle;
             }
-            var newWidth = isFirst ? Convert.ToInt32(ptb.Width * zoomLevel / oldZoom) : ptb.Width;
-            var newHeight = isFirst ? Convert.ToInt32(ptb.Height * zoomLevel / oldZoom) : ptb.Height;
+            var newWidth = isFirst ? ptb.Width * zoomLevel / oldZoom : ptb.Width;
+            var newHeight = isFirst ? ptb.Height * zoomLevel / oldZoom : ptb.Height;
             var newBitmap = new Bitmap(ptb.Image, newWidth, newHeight);
             ptb.Image = newBitmap;
             foreach (var item in cloneListRectangle.ToArray())

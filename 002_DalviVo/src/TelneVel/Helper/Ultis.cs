@@ -453,7 +453,7 @@ namespace TelneVel.Helper
                     graph.SmoothingMode = SmoothingMode.HighQuality;
                     graph.PixelOffsetMode = PixelOffsetMode.HighQuality;
                     graph.CompositingQuality = CompositingQuality.HighQuality;
-                    graph.DrawImage(image, 0f, 0f, (float)width, heightImage);
+                    graph.DrawImage(image, 0f, 0f, width, heightImage);
                 }
                 ImageConverter converter = new ImageConverter();
                 string resized = Convert.ToBase64String((byte[])converter.ConvertTo(bm, typeof(byte[])));

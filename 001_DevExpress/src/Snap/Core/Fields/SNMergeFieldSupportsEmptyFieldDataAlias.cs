@@ -28,7 +28,7 @@ namespace DevExpress.Snap.Core.Fields {
             enableEmptyFieldDataAlias = instructions.GetBool(EnableEmptyFieldDataAliasSwitch);
             // Throws InvalidCastException unless the document's field options are
             // SnapFieldOptions.
-            SnapFieldOptions fieldOpt = (SnapFieldOptions)(object)pieceTable.DocumentModel.FieldOptions;
+            SnapFieldOptions fieldOpt = (SnapFieldOptions)pieceTable.DocumentModel.FieldOptions;
             // Read once here, so a later change to the document option takes effect only after the
             // field is initialized again.
             controlEnableEmptyFieldDataAlias = fieldOpt.EnableEmptyFieldDataAlias;
