@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Configuration.Install;
 using System.Drawing;
 using System.Linq;
 using System.Net;
@@ -104,20 +103,20 @@ namespace TelneVel
         {
             try
             {
-                Exam ayExam = exam; StringBuilder pResult = new StringBuilder();
+                StringBuilder pResult = new StringBuilder();
                 // The cover page sits in a div with page-break-after, so the questions always
                 // begin on a new sheet.
                 string first_page = "<div style='page-break-after: always;clear:both;'>"
-                + "<div style='font-weight:bold; text-align:center; font-size:16px;'>" + HtmlText(ayExam.Title) + "</div>";
+                + "<div style='font-weight:bold; text-align:center; font-size:16px;'>" + HtmlText(exam.Title) + "</div>";
                 first_page += "<div style='text-align:right; font-size:12px;'>" +
-                "<span>Number: " + HtmlText(ayExam.Number) + "</span><br /> " +
-                "<span>Passing Score: " + HtmlText(ayExam.PassingScore) + "</span><br /> " +
-                "<span>Time Limit: " + HtmlText(ayExam.TimeLimit) + "</span><br /> " +
-                "<span>File Version: " + HtmlText(ayExam.FileVersion) + "</span><br /> " +
+                "<span>Number: " + HtmlText(exam.Number) + "</span><br /> " +
+                "<span>Passing Score: " + HtmlText(exam.PassingScore) + "</span><br /> " +
+                "<span>Time Limit: " + HtmlText(exam.TimeLimit) + "</span><br /> " +
+                "<span>File Version: " + HtmlText(exam.FileVersion) + "</span><br /> " +
                 "</div>";
                 // Description is RTF and is converted to HTML, not encoded, so its markup is kept
                 // as written.
-                string html_rtf = ValvaRel_Libs.Rtf2Html.ToHtml(ayExam.Description);
+                string html_rtf = ValvaRel_Libs.Rtf2Html.ToHtml(exam.Description);
                 first_page += "<div style='margin-top:100px; font-weight:bold'>" + html_rtf + "</div>";
                 // The empty appendix div and the form feed add further break hints after the
                 // cover.
@@ -126,10 +125,7 @@ namespace TelneVel
                 //APPEND HTML FIRST PAGE
                 pResult.Append(first_page);
 
-                List<string> hotArea_CorrectAnswer = new List<string>();
-                List<string> hotArea_ExSQLBlank = new List<string>();
-                Exam exam_clone = ayExam.Clone() as Exam;
-                int countChapter = exam_clone.ChildExams.Count;
+                Exam exam_clone = exam.Clone() as Exam;
                 pResult.Append("<div style='margin-top:20px; '>");
                 for (int i = 0; i < exam_clone.ChildExams.Count; i++)
                 {
@@ -388,7 +384,6 @@ namespace TelneVel
             }
             if (listImageTags.Count > 0)
             {
-                int count = listImageTags.Count;
                 // Each pattern needs a trailing space, so an attribute written directly before '>'
                 // is not matched.
                 string pattern = "width=(.*?) ";

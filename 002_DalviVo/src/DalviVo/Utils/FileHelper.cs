@@ -151,7 +151,6 @@ namespace DalviVo.Utils
 
         public static string EncryptQuestionAndCorrectAnswers_ExamString(Exam exam, string privateKey)
         {
-            var examResult = string.Empty;
             for (int i = 0; i < exam.ChildExams.Count; i++)
             {
                 foreach (var ass in exam.ChildExams[i].Questions)
@@ -179,8 +178,7 @@ namespace DalviVo.Utils
                     }
                 }
             }
-            examResult = JsonConvert.SerializeObject(exam);
-            return examResult;
+            return JsonConvert.SerializeObject(exam);
         }
 
         public static void CopyExam(ExamEncrypt_DataJson examEncryptArea, string privateKey_ExamEncrypt, ref Exam obj)
@@ -307,7 +305,6 @@ namespace DalviVo.Utils
                     var jsonChildExams = ss.Value;
                     if (jsonChildExams != null)
                     {
-                        var jsonChildExam = jsonChildExams.FirstOrDefault();
                         foreach (var ss1 in jsonChildExams)
                         {
                             childExam = new ChildExam();
@@ -559,7 +556,6 @@ namespace DalviVo.Utils
                     var jsonChildExams = ss.Value;
                     if (jsonChildExams != null)
                     {
-                        var jsonChildExam = jsonChildExams.FirstOrDefault();
                         foreach (var ss1 in jsonChildExams)
                         {
                             childExam = new ChildExam();
@@ -870,7 +866,6 @@ namespace DalviVo.Utils
         public static ExamEncrypt ReadBinaryAndDecryptToObject<T>(string filePath)
         {
             byte[] bufferResult = File.ReadAllBytes(filePath);
-            ExamEncrypt result = new ExamEncrypt();
             string normalJson = Decompress_DecryptString_ForBest("YOUR_32_CHARACTER_AES_KEY_HERE__", bufferResult);
             return JsonConvert.DeserializeObject<ExamEncrypt>(normalJson);
         }
@@ -1384,7 +1379,7 @@ namespace DalviVo.Utils
         {
             if (!Directory.Exists(folderPath))
             {
-                var publicDir = Directory.CreateDirectory(folderPath);
+                Directory.CreateDirectory(folderPath);
 
                 var dInfo = new DirectoryInfo(folderPath);
                 var sidAuth = new System.Security.Principal.SecurityIdentifier(System.Security.Principal.WellKnownSidType.AuthenticatedUserSid, null);
@@ -1473,7 +1468,6 @@ namespace DalviVo.Utils
             {
                 return string.Empty;
             }
-            string result = string.Empty;
             String token = "AaBbCcDdEeFfGgHhIiJjKkLlMmNnOoPpQqRrSsTtUuVvWwXxYyZz1234567890";
             int curLenth = 62;
             string output = string.Empty;

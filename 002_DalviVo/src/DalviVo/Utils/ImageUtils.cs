@@ -59,12 +59,8 @@ namespace DalviVo.Utils
                 byte[] imageBytes = Convert.FromBase64String(base64String);
                 // The image reads from its stream for as long as it lives, so the stream is left open.
                 MemoryStream ms = new MemoryStream(imageBytes, 0, imageBytes.Length);
-                {
-
-                    // Convert byte[] to Image
-                    Image image = Image.FromStream(ms, true);
-                    return image;
-                }
+                // Convert byte[] to Image
+                return Image.FromStream(ms, true);
             }
             return null;
         }
