@@ -237,10 +237,10 @@ namespace TelneVel
                                         {
                                             Point mp1 = new Point(arrBounds[k].X, arrBounds[k].Y);
                                             Point mp2 = new Point(arrTag[k].X, arrTag[k].Y);
-                                            // With DragType 0 the source area is first painted
-                                            // white, so the item appears moved rather than copied.
+                                            // With DragType SingleInstance the source area is first
+                                            // painted white, so the item appears moved rather than copied.
                                             // The crop is then drawn at the target bounds.
-                                            if (selectAndPlace_Question.DragType == 0)//Replace
+                                            if (selectAndPlace_Question.DragType == SelectAndPlaceQuestion.DragTypeEnum.SingleInstance)//Replace
                                             {
                                                 graphics.DrawImage(bitmap, mp2);
                                             }

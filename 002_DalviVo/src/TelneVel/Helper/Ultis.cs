@@ -285,17 +285,17 @@ namespace TelneVel.Helper
                                                         }
                                                         Rectangle parent = new Rectangle(dropRec[j7].X, dropRec[j7].Y, dropRec[j7].Width, dropRec[j7].Height);
                                                         // The piece is cut out before anything is painted on
-                                                        // the image. Otherwise, when DragType is 0, it would
-                                                        // copy the white box drawn over the drop area.
+                                                        // the image. Otherwise, when DragType is SingleInstance,
+                                                        // it would copy the white box drawn over the drop area.
                                                         Image subimage = image.Clone(parent, image.PixelFormat);
                                                         using (Graphics g3 = Graphics.FromImage(image))
                                                         {
                                                             PointF recPointF = new PointF(recs[j7].X, recs[j7].Y);
                                                             PointF dropPointF = new PointF(dropRec[j7].X, dropRec[j7].Y);
-                                                            // When DragType is 0 the source area is blanked
-                                                            // white, which shows the item as moved rather than
-                                                            // copied.
-                                                            if (question2.DragType == 0)
+                                                            // When DragType is SingleInstance the source area is
+                                                            // blanked white, which shows the item as moved rather
+                                                            // than copied.
+                                                            if (question2.DragType == SelectAndPlaceQuestion.DragTypeEnum.SingleInstance)
                                                             {
                                                                 g3.DrawImage(bm, dropPointF);
                                                             }
