@@ -31,11 +31,11 @@ namespace DalviVo.Utils
         }
         public static void ZipFileToPath(string path , string jsonData)
         {
-            byte[] psoutbyte = System.Text.Encoding.UTF8.GetBytes(jsonData);
+            byte[] jsonBytes = System.Text.Encoding.UTF8.GetBytes(jsonData);
             var outStream = new MemoryStream();
             var archive = new ZipArchive(outStream, ZipArchiveMode.Create, false);
             {
-                AddEntry("data.json", psoutbyte, archive);
+                AddEntry("data.json", jsonBytes, archive);
             }
             archive.Dispose();
             var bytes = outStream.ToArray();

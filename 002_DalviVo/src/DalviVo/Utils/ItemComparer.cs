@@ -44,21 +44,21 @@ namespace DalviVo.Utils
 
             if (date1 == DateTime.MinValue || date2 == DateTime.MinValue)
             {
-                decimal int1;
-                if (!decimal.TryParse(itemA.SubItems[Column].Text, out int1))
+                decimal number1;
+                if (!decimal.TryParse(itemA.SubItems[Column].Text, out number1))
                 {
-                    int1 = decimal.MinValue;
+                    number1 = decimal.MinValue;
                 }
 
-                decimal int2;
-                if (!decimal.TryParse(itemB.SubItems[Column].Text, out int2))
+                decimal number2;
+                if (!decimal.TryParse(itemB.SubItems[Column].Text, out number2))
                 {
-                    int2 = decimal.MinValue;
+                    number2 = decimal.MinValue;
                 }
 
-                returnVal = decimal.Compare(int1, int2);
+                returnVal = decimal.Compare(number1, number2);
 
-                if (int1 == decimal.MinValue || int2 == decimal.MinValue)
+                if (number1 == decimal.MinValue || number2 == decimal.MinValue)
                 {
                     returnVal = string.Compare(itemA.SubItems[Column].Text, itemB.SubItems[Column].Text);
                 }

@@ -471,11 +471,11 @@ namespace TelneVel.Helper
         public static string process_Image_Question_Explanation(string document, int widthA4_A3)
         {
             List<string> string_img = new List<string>();
-            Regex reregex = new Regex("<(img)\\b[^>]*>", RegexOptions.IgnoreCase);
-            MatchCollection RE = reregex.Matches(document);
-            for (int i = 0, iInt = RE.Count; i < iInt; i++)
+            Regex reImg = new Regex("<(img)\\b[^>]*>", RegexOptions.IgnoreCase);
+            MatchCollection matchCollection = reImg.Matches(document);
+            for (int i = 0, iInt = matchCollection.Count; i < iInt; i++)
             {
-                string_img.Add(RE[i].Value);
+                string_img.Add(matchCollection[i].Value);
             }
             if (string_img.Count > 0)
             {
